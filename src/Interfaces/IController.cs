@@ -1,0 +1,7 @@
+namespace BackendLauncher.Interfaces
+{
+	internal interface IController
+	{
+		void ShowUI();
+	}
+}
