@@ -63,7 +63,7 @@ internal class EditProfileController : IController
     private bool CanSave()
     {
         // Name is required to save, but not to test the connection.
-        return _view.Profile != null &&
+        return _view?.Profile != null &&
             !string.IsNullOrEmpty(_view.Profile.Name) &&
             !string.IsNullOrEmpty(_view.Profile.SqlServer) &&
             !string.IsNullOrEmpty(_view.Profile.SqlUser) &&
@@ -102,7 +102,7 @@ internal class EditProfileController : IController
     /// <returns>True when all relevant fields for database connection are present.</returns>
     private bool CanTestConnection()
     {
-        return _view.Profile != null &&
+        return _view?.Profile != null &&
             !string.IsNullOrEmpty(_view.Profile.SqlServer) &&
             !string.IsNullOrEmpty(_view.Profile.SqlUser) &&
             !string.IsNullOrEmpty(_view.Profile.SqlPass) &&

@@ -1,6 +1,7 @@
 using YamlDotNet.Core;
 using YamlDotNet.Core.Events;
 using YamlDotNet.Serialization;
+using Version = System.Version;
 
 namespace BackendLauncher.Converter;
 

@@ -2,6 +2,7 @@ using BackendLauncher.Models;
 using System.IO;
 using YamlDotNet.Serialization;
 using YamlDotNet.Serialization.NamingConventions;
+using Settings = BackendLauncher.Models.Settings;
 
 #pragma warning disable CS8618
 
