@@ -1,0 +1,43 @@
+using System.Reflection;
+using BackendLauncher.Services;
+
+namespace BackendLauncher.Tests;
+
+public class SettingsTests
+{
+    private static void ParseArguments(params string[] args)
+        => typeof(Program).GetMethod("ParseArguments", BindingFlags.NonPublic | BindingFlags.Static)!
+            .Invoke(null, new object[] { args });
+
+    [Fact]
+    public void SystemProfilesOptionSetsTheSystemProfilesFile()
+    {
+        try
+        {
+            ParseArguments("-s", "/srv/profiles/system.yml");
+            Assert.Equal("/srv/profiles/system.yml", AppSettings.SystemProfilesPath);
+
+            ParseArguments("--systemprofiles", "other.yml");
+            Assert.Equal("other.yml", AppSettings.SystemProfilesPath);
+
+            ParseArguments("-s");
+            ParseArguments("-x", "ignored.yml");
+            Assert.Equal("other.yml", AppSettings.SystemProfilesPath);
+        }
+        finally
+        {
+            AppSettings.SystemProfilesFolder = AppSettings.SystemProfilesFile = string.Empty;
+        }
+    }
+
+    [Fact]
+    public void AppSettingsNextToTheExeSetThePackageServer()
+    {
+        AppSettings.Load();
+
+        Assert.Equal("http://127.0.0.1:8010/", AppSettings.PackageServerUrl);
+        Assert.Equal("launcher", AppSettings.PackageServerUser);
+        Assert.Equal("launcher-secret", AppSettings.PackageServerPassword);
+        Assert.Equal("demo", AppSettings.PackageServerKey);
+    }
+}
