@@ -5,6 +5,7 @@ set -euo pipefail
 packages=()
 command -v mono >/dev/null || packages+=(mono-complete)
 command -v xvfb-run >/dev/null || packages+=(xvfb xauth)
+command -v zip >/dev/null || packages+=(zip)
 if [ ${#packages[@]} -gt 0 ]; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y "${packages[@]}"
@@ -25,3 +26,27 @@ PGPASSWORD=launcher psql -q -h localhost -U launcher -d launcher -v ON_ERROR_STO
     -v iid=DEMO-0001 -v mandant=4711 -v version=1190 <"$schema"
 PGPASSWORD=launcher psql -q -h localhost -U launcher -d launcher_legacy -v ON_ERROR_STOP=1 \
     -v iid=DEMO-0002 -v mandant=815 -v version=1100 <"$schema"
+
+# Stand-in backend, zipped under the executable name that the launcher starts, once for each
+# package that backend-packages.yml lists.
+stubs=$(cd "$(dirname "$0")" && pwd)
+files=$stubs/PackageServer/files
+dotnet build "$stubs/Backend" -nologo -v q
+dotnet build "$stubs/PackageServer" -nologo -v q
+exe=$(grep -o '"[A-Za-z]*\.exe"' "$stubs/../src/Controller/MainController.cs" | tr -d '"')
+package=$(mktemp -d)
+cp "$stubs/Backend/bin/Debug/net48/Backend.exe" "$package/$exe"
+for zip in $(sed -n 's/^ *file: *//p' "$files/backend-packages.yml"); do
+    rm -f "$files/$zip"
+    (cd "$package" && zip -q "$files/$zip" "$exe")
+done
+rm -r "$package"
+
+# Stand-in package server on the URL and with the credentials of src/appsettings.yml.
+setting() { sed -n "s/^package-server-$1: *//p" "$stubs/../src/appsettings.yml"; }
+pkill -f PackageServer.exe || true
+log=$stubs/PackageServer/package-server.log
+nohup mono "$stubs/PackageServer/bin/Debug/net48/PackageServer.exe" "$files" \
+    "$(setting url)" "$(setting user)" "$(setting password)" >"$log" 2>&1 &
+for _ in $(seq 50); do grep -qs Serving "$log" && break; sleep 0.2; done
+cat "$log"

@@ -192,9 +192,9 @@ namespace BackendLauncher.Controller
 				}
 
 				var starter = new PackageStartController(info.BackendPackage);
-				if (starter.IsInstallationRequired)
+				if (starter.IsInstallationRequired && !await DownloadAndInstallAsync(info.BackendPackage))
 				{
-					await DownloadAndInstallAsync(info.BackendPackage);
+					return;
 				}
 
 				starter.UpdateConfiguration(profile);
@@ -357,6 +357,7 @@ namespace BackendLauncher.Controller
 			catch (Exception)
 			{
 				File.Delete(_localTempFile);
+				throw;
 			}
 		}
 	}

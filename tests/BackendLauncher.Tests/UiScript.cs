@@ -19,6 +19,15 @@ internal static class UiScript
         timer.Start();
     }
 
+    /// <summary>
+    /// Lets the message loop run until the condition holds, ten seconds at the most.
+    /// </summary>
+    public static async Task Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 100 && !condition(); i++)
+            await Task.Delay(100);
+    }
+
     public static T Find<T>(this Control parent, string name) where T : Control
         => (T)parent.Controls.Find(name, true).Single();
 }
