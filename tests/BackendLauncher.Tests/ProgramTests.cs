@@ -1,9 +1,10 @@
+using System.Diagnostics;
 using System.Reflection;
 using BackendLauncher.Services;
 
 namespace BackendLauncher.Tests;
 
-public class SettingsTests
+public class ProgramTests
 {
     private static void ParseArguments(params string[] args)
         => typeof(Program).GetMethod("ParseArguments", BindingFlags.NonPublic | BindingFlags.Static)!
@@ -39,5 +40,24 @@ public class SettingsTests
         Assert.Equal("launcher", AppSettings.PackageServerUser);
         Assert.Equal("launcher-secret", AppSettings.PackageServerPassword);
         Assert.Equal("demo", AppSettings.PackageServerKey);
+    }
+
+    [Fact]
+    public void SecondCopyStartsTooUnderMono()
+    {
+        var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackendLauncher.exe");
+        var copies = new List<Process> { Process.Start("mono", $"\"{exe}\"") };
+        try
+        {
+            Thread.Sleep(2000);
+            copies.Add(Process.Start("mono", $"\"{exe}\""));
+            Thread.Sleep(3000);
+
+            Assert.All(copies, copy => Assert.False(copy.HasExited));
+        }
+        finally
+        {
+            copies.ForEach(copy => copy.Kill());
+        }
     }
 }
