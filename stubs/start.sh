@@ -6,6 +6,7 @@ packages=()
 command -v mono >/dev/null || packages+=(mono-complete)
 command -v xvfb-run >/dev/null || packages+=(xvfb xauth)
 command -v zip >/dev/null || packages+=(zip)
+command -v pg_ctlcluster >/dev/null || packages+=(postgresql)
 if [ ${#packages[@]} -gt 0 ]; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y "${packages[@]}"
@@ -13,7 +14,6 @@ fi
 
 # Stand-in database: PostgreSQL on this machine with the login the sample profiles use, a
 # database whose version has backend packages and one whose version has none.
-command -v pg_ctlcluster >/dev/null || { apt-get update; DEBIAN_FRONTEND=noninteractive apt-get install -y postgresql; }
 cluster=$(pg_lsclusters -h | head -1 | cut -d' ' -f1)
 pg_ctlcluster "$cluster" main start >/dev/null 2>&1 || pg_ctlcluster "$cluster" main status >/dev/null
 psql_postgres() { runuser -u postgres -- psql -q -v ON_ERROR_STOP=1 "$@"; }
