@@ -34,37 +34,27 @@ public class DatabaseTests
     [Fact]
     public void UpdateConfigurationWritesTheProfileIntoNewAndExistingAppConfig()
     {
-        var dataHome = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-        var previous = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
-        try
+        using var dataHome = new TempDataHome();
+        var starter = new PackageStartController("backend-6.18.0.zip");
+        var profile = new ServerProfile { SqlServer = "db,1433", SqlUser = "user", SqlPass = "secret", Database = "prod" };
+        var expected = new Dictionary<string, string>
         {
-            var starter = new PackageStartController("backend-6.18.0.zip");
-            var profile = new ServerProfile { SqlServer = "db,1433", SqlUser = "user", SqlPass = "secret", Database = "prod" };
-            var expected = new Dictionary<string, string>
-            {
-                ["data source"] = "db,1433", ["initial catalog"] = "prod", ["user id"] = "user", ["password"] = "secret"
-            };
+            ["data source"] = "db,1433", ["initial catalog"] = "prod", ["user id"] = "user", ["password"] = "secret"
+        };
 
-            starter.UpdateConfiguration(profile);
-            var file = Directory.GetFiles(dataHome, "App.config", SearchOption.AllDirectories).Single();
-            Assert.Equal(expected, ConnectionString(file));
+        starter.UpdateConfiguration(profile);
+        var file = Directory.GetFiles(dataHome.Folder, "App.config", SearchOption.AllDirectories).Single();
+        Assert.Equal(expected, ConnectionString(file));
 
-            var config = XDocument.Load(file);
-            Item(config, "ConnectionString").Value =
-                "Data Source=old;Initial Catalog=old;User ID=old;Password=old;Connect Timeout=30";
-            config.Save(file);
-            starter.UpdateConfiguration(profile);
+        var config = XDocument.Load(file);
+        Item(config, "ConnectionString").Value =
+            "Data Source=old;Initial Catalog=old;User ID=old;Password=old;Connect Timeout=30";
+        config.Save(file);
+        starter.UpdateConfiguration(profile);
 
-            expected["connect timeout"] = "30";
-            Assert.Equal(expected, ConnectionString(file));
-            Assert.Equal("de", Item(XDocument.Load(file), "Culture").Value);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", previous);
-            Directory.Delete(dataHome, true);
-        }
+        expected["connect timeout"] = "30";
+        Assert.Equal(expected, ConnectionString(file));
+        Assert.Equal("de", Item(XDocument.Load(file), "Culture").Value);
     }
 
     private static XElement Item(XDocument config, string key)

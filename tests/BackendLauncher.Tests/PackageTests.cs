@@ -58,41 +58,32 @@ public class PackageTests
         File.Delete(download.LocalPackageFile);
         if (Directory.Exists(install.TargetDirectory))
             Directory.Delete(install.TargetDirectory, true);
-        var dataHome = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+        using var dataHome = new TempDataHome();
+        var packageLock = new PackageLockController(package);
+        Assert.True(await packageLock.AquireLockAsync());
         try
         {
-            var packageLock = new PackageLockController(package);
-            Assert.True(await packageLock.AquireLockAsync());
-            try
-            {
-                Assert.True(download.IsDownloadRequired);
-                await download.DownloadPackage();
-                Assert.True(install.IsInstallationRequired);
-                await install.InstallPackage();
-            }
-            finally
-            {
-                packageLock.ReleaseLock();
-            }
-            var starter = new PackageStartController(package);
-            Assert.False(starter.IsInstallationRequired);
-            starter.UpdateConfiguration(Profile("launcher"));
-            starter.Start();
-
-            var log = Path.Combine(install.TargetDirectory, "backend.log");
-            for (int i = 0; i < 100 && !File.Exists(log); i++)
-                await Task.Delay(200);
-            var record = File.ReadAllText(log).ToLowerInvariant();
-            Assert.Contains("data source=localhost", record);
-            Assert.Contains("initial catalog=launcher;", record);
-            Assert.Contains("user id=launcher", record);
+            Assert.True(download.IsDownloadRequired);
+            await download.DownloadPackage();
+            Assert.True(install.IsInstallationRequired);
+            await install.InstallPackage();
         }
         finally
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
-            Directory.Delete(dataHome, true);
+            packageLock.ReleaseLock();
         }
+        var starter = new PackageStartController(package);
+        Assert.False(starter.IsInstallationRequired);
+        starter.UpdateConfiguration(Profile("launcher"));
+        starter.Start();
+
+        var log = Path.Combine(install.TargetDirectory, "backend.log");
+        for (int i = 0; i < 100 && !File.Exists(log); i++)
+            await Task.Delay(200);
+        var record = File.ReadAllText(log).ToLowerInvariant();
+        Assert.Contains("data source=localhost", record);
+        Assert.Contains("initial catalog=launcher;", record);
+        Assert.Contains("user id=launcher", record);
     }
 
     [Fact]
