@@ -44,9 +44,12 @@ rm -r "$package"
 
 # Stand-in package server on the URL and with the credentials of src/appsettings.yml.
 setting() { sed -n "s/^package-server-$1: *//p" "$stubs/../src/appsettings.yml"; }
-pkill -f PackageServer.exe || true
+# Only the server that an earlier run started here is stopped, by the pid it left beside its log.
 log=$stubs/PackageServer/package-server.log
+pid=$stubs/PackageServer/package-server.pid
+pkill -F "$pid" -f PackageServer.exe 2>/dev/null || true
 nohup mono "$stubs/PackageServer/bin/Debug/net48/PackageServer.exe" "$files" \
     "$(setting url)" "$(setting user)" "$(setting password)" >"$log" 2>&1 &
+echo $! >"$pid"
 for _ in $(seq 50); do grep -qs Serving "$log" && break; sleep 0.2; done
 cat "$log"

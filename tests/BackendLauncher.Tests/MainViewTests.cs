@@ -48,6 +48,9 @@ public class MainViewTests
         var shown = new List<string[]>();
         try
         {
+            // Program.Main runs with no synchronization context, so the main window installs the
+            // Windows Forms one, on which the online profiles come back; xunit's would not do that.
+            SynchronizationContext.SetSynchronizationContext(null);
             var controller = new MainController();
             UiScript.WhenShown<MainView>(async view =>
             {
