@@ -17,6 +17,10 @@ internal static class Extensions
         // Items are copied to an array first because removing them from the ListView changes the
         // group's collection during enumeration.
         var items = listView.Groups[groupIndex].Items.OfType<ListViewItem>().ToArray();
+        // A selected item is deselected before the update: the selection change may focus the
+        // list, and Mono then looks items up by a display order it renews only after EndUpdate.
+        foreach (var item in items)
+            item.Selected = false;
         // Mono keeps the focused item's display index while items are removed, and then fails on
         // it; with no focused item there is no index to go stale.
         if (listView.FocusedItem != null)

@@ -85,6 +85,7 @@ namespace BackendLauncher.Views
             _btnSave.DialogResult = DialogResult.OK;
             _btnSave.Dock = DockStyle.Right;
             _btnSave.Location = new Point(120, 8);
+            _btnSave.MinimumSize = new Size(0, 22);
             _btnSave.Name = "_btnSave";
             _btnSave.Size = new Size(128, 34);
             _btnSave.TabIndex = 0;
@@ -96,6 +97,7 @@ namespace BackendLauncher.Views
             _btnCancel.DialogResult = DialogResult.Cancel;
             _btnCancel.Dock = DockStyle.Right;
             _btnCancel.Location = new Point(248, 8);
+            _btnCancel.MinimumSize = new Size(0, 22);
             _btnCancel.Name = "_btnCancel";
             _btnCancel.Size = new Size(128, 34);
             _btnCancel.TabIndex = 1;

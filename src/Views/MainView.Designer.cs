@@ -256,6 +256,7 @@ namespace BackendLauncher.Views
             _btnClearFind.FlatAppearance.BorderSize = 0;
             _btnClearFind.FlatStyle = FlatStyle.Flat;
             _btnClearFind.Location = new Point(393, 8);
+            _btnClearFind.MinimumSize = new Size(0, 22);
             _btnClearFind.Name = "_btnClearFind";
             _btnClearFind.Size = new Size(33, 27);
             _btnClearFind.TabIndex = 2;
