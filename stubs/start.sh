@@ -48,6 +48,7 @@ setting() { sed -n "s/^package-server-$1: *//p" "$stubs/../src/appsettings.yml";
 log=$stubs/PackageServer/package-server.log
 pid=$stubs/PackageServer/package-server.pid
 pkill -F "$pid" -f PackageServer.exe 2>/dev/null || true
+rm -f "$log"
 nohup mono "$stubs/PackageServer/bin/Debug/net48/PackageServer.exe" "$files" \
     "$(setting url)" "$(setting user)" "$(setting password)" >"$log" 2>&1 &
 echo $! >"$pid"

@@ -1,5 +1,5 @@
-using System.Collections.ObjectModel;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using BackendLauncher.Controller;
 using BackendLauncher.Models;
 using BackendLauncher.Services;
@@ -7,82 +7,155 @@ using BackendLauncher.Views;
 
 namespace BackendLauncher.Tests;
 
-public class MainViewTests
+/// <summary>
+/// Works the main window as Program.Main starts it, with user and system profiles files in a
+/// temporary folder and the online profiles of the stand-in package server.
+/// </summary>
+public class MainViewTests : IDisposable
 {
-    public MainViewTests() => ApplicationConfiguration.Initialize();
+    private static readonly PropertyInfo UserProfilesFolder = typeof(AppSettings).GetProperty(nameof(AppSettings.UserProfilesFolder))!;
+    private readonly string _userProfilesFolder = AppSettings.UserProfilesFolder;
+    private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 
-    private static ObservableCollection<ServerProfile> Profiles(params string[] names)
-        => new(names.Select(name => new ServerProfile { Name = name }));
+    public MainViewTests()
+    {
+        ApplicationConfiguration.Initialize();
+        AppSettings.Load();
+        UserProfilesFolder.SetValue(null, _folder);
+        AppSettings.SystemProfilesFolder = _folder;
+        AppSettings.SystemProfilesFile = "system.yml";
+    }
+
+    public void Dispose()
+    {
+        UserProfilesFolder.SetValue(null, _userProfilesFolder);
+        AppSettings.SystemProfilesFolder = AppSettings.SystemProfilesFile = string.Empty;
+        Directory.Delete(_folder, true);
+    }
+
+    private void Write(string file, params string[] names)
+        => ProfileWriter.Save(Path.Combine(_folder, file), names.Select(name => new ServerProfile
+        {
+            Name = name, SqlServer = "localhost", SqlUser = "launcher", SqlPass = "launcher", Database = "launcher"
+        }).ToList());
 
     private static string[] Names(ListView list, int group)
         => list.Groups[group].Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray();
 
-    [Fact]
-    public void FilterShowsMatchingNamesInBothGroupsAndClearShowsAll()
+    private static void KeyUp(Control control, Keys key)
+        => typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)!
+            .Invoke(control, new object[] { new KeyEventArgs(key) });
+
+    /// <summary>
+    /// Shows the main window of a new MainController and runs the script once the online
+    /// profiles are listed. What the script throws fails the test, and so does an exception that
+    /// the message loop caught, which Mono would print and the window might not survive.
+    /// </summary>
+    private static void RunMainWindow(Func<MainView, ListView, Task> script) => UiScript.OnUiThread(() =>
     {
-        using var view = new MainView
+        ExceptionDispatchInfo? failure = null;
+        ThreadExceptionEventHandler caught = (s, e) => failure ??= ExceptionDispatchInfo.Capture(e.Exception);
+        Application.ThreadException += caught;
+        var controller = new MainController();
+        UiScript.WhenShown<MainView>(async view =>
         {
-            UserProfiles = Profiles("Kunde Alpha", "Beta"),
-            SystemProfiles = Profiles("ALPHA System", "Gamma")
-        };
-        view.Show();
-        var list = view.Find<ListView>("_listviewProfiles");
-
-        view.Find<TextBox>("_textboxFind").Text = " alp ";
-        Assert.Equal(new[] { "Kunde Alpha" }, Names(list, 0));
-        Assert.Equal(new[] { "ALPHA System" }, Names(list, 1));
-
-        view.Find<Button>("_btnClearFind").PerformClick();
-        Assert.Equal(new[] { "Kunde Alpha", "Beta" }, Names(list, 0));
-        Assert.Equal(new[] { "ALPHA System", "Gamma" }, Names(list, 1));
-    }
+            var list = view.Find<ListView>("_listviewProfiles");
+            try
+            {
+                await UiScript.Until(() => Names(list, 1).Contains("Online Altbestand"));
+                await script(view, list);
+            }
+            catch (Exception e)
+            {
+                failure ??= ExceptionDispatchInfo.Capture(e);
+            }
+            finally
+            {
+                view.Close();
+            }
+        });
+        controller.ShowUI();
+        Application.ThreadException -= caught;
+        failure?.Throw();
+    });
 
     [Fact]
     public void MainWindowListsFileAndOnlineSystemProfilesAndF5ReadsThemAgain()
     {
-        var systemFile = Path.GetTempFileName();
-        File.WriteAllText(systemFile, "- name: Datei Eins\n");
-        AppSettings.Load();
-        AppSettings.SystemProfilesFolder = Path.GetDirectoryName(systemFile)!;
-        AppSettings.SystemProfilesFile = Path.GetFileName(systemFile);
-        var shown = new List<string[]>();
-        try
+        Write("system.yml", "Datei Eins");
+
+        RunMainWindow(async (view, list) =>
         {
-            // Program.Main runs with no synchronization context, so the main window installs the
-            // Windows Forms one, on which the online profiles come back; xunit's would not do that.
-            SynchronizationContext.SetSynchronizationContext(null);
-            var controller = new MainController();
-            UiScript.WhenShown<MainView>(async view =>
+            Assert.Equal(new[] { "Datei Eins", "Online Demo", "Online Altbestand" }, Names(list, 1));
+            foreach (var name in new[] { "Datei Zwei", "Datei Drei" })
             {
-                var list = view.Find<ListView>("_listviewProfiles");
-                try
-                {
-                    list.Items[0].Focused = true;
-                    list.Focus();
-                    await UiScript.Until(() => Names(list, 1).Length == 3);
-                    shown.Add(Names(list, 1));
+                list.Items[0].Focused = list.Items[0].Selected = true;
+                list.Focus();
+                Write("system.yml", name);
+                KeyUp(view, Keys.F5);
+                await UiScript.Until(() => Names(list, 1).Length == 3);
+                Assert.Equal(new[] { name, "Online Demo", "Online Altbestand" }, Names(list, 1));
+            }
+        });
+    }
 
-                    File.WriteAllText(systemFile, "- name: Datei Zwei\n");
-                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)!
-                        .Invoke(view, new object[] { new KeyEventArgs(Keys.F5) });
-                    await UiScript.Until(() => Names(list, 1).Length == 3 && Names(list, 1)[0] == "Datei Zwei");
-                    shown.Add(Names(list, 1));
-                }
-                finally
-                {
-                    view.Close();
-                }
-            });
+    [Fact]
+    public void EditSavesTheNameEveryTimeAndCancelKeepsIt()
+    {
+        Write("profiles.yml", "Mein Profil");
+        Write("system.yml", "Datei Eins");
+        var saved = Path.Combine(_folder, "profiles.yml");
 
-            controller.ShowUI();
-        }
-        finally
+        RunMainWindow((view, list) =>
         {
-            AppSettings.SystemProfilesFolder = AppSettings.SystemProfilesFile = string.Empty;
-            File.Delete(systemFile);
-        }
+            void Edit(string name, string button)
+            {
+                list.Items.Cast<ListViewItem>().Single(item => item.Group == list.Groups[0]).Selected = true;
+                UiScript.WhenShown<EditProfileView>(dialog =>
+                {
+                    dialog.Find<TextBox>("_textBoxName").Text = name;
+                    dialog.Find<Button>(button).PerformClick();
+                });
+                view.Find<Button>("_btnEditProfile").PerformClick();
+            }
 
-        Assert.Equal(new[] { "Datei Eins", "Online Demo", "Online Altbestand" }, shown[0]);
-        Assert.Equal(new[] { "Datei Zwei", "Online Demo", "Online Altbestand" }, shown[1]);
+            Edit("Verworfen", "_btnCancel");
+            Assert.Equal(new[] { "Mein Profil" }, Names(list, 0));
+            Assert.Equal("Mein Profil", ProfileReader.Read(saved).Single().Name);
+            foreach (var name in new[] { "Eins", "Zwei", "Drei" })
+            {
+                Edit(name, "_btnSave");
+                Assert.Equal(new[] { name }, Names(list, 0));
+                Assert.Equal(name, ProfileReader.Read(saved).Single().Name);
+            }
+            return Task.CompletedTask;
+        });
+    }
+
+    [Fact]
+    public void FilterMatchesBothGroupsEnterSelectsTheFirstAndClearShowsAllAgain()
+    {
+        Write("profiles.yml", "Mein Profil");
+        Write("system.yml", "Datei Demo");
+
+        RunMainWindow((view, list) =>
+        {
+            var filter = view.Find<TextBox>("_textboxFind");
+            filter.Text = " DEMO ";
+            Assert.Empty(Names(list, 0));
+            Assert.Equal(new[] { "Datei Demo", "Online Demo" }, Names(list, 1));
+
+            filter.Focus();
+            KeyUp(filter, Keys.Enter);
+            Assert.Equal("Datei Demo", list.SelectedItems.Cast<ListViewItem>().Single().SubItems[1].Text);
+
+            var clear = view.Find<Button>("_btnClearFind");
+            clear.Focus();
+            clear.PerformClick();
+            Assert.Equal(string.Empty, filter.Text);
+            Assert.Equal(new[] { "Mein Profil" }, Names(list, 0));
+            Assert.Equal(new[] { "Datei Demo", "Online Demo", "Online Altbestand" }, Names(list, 1));
+            return Task.CompletedTask;
+        });
     }
 }

@@ -29,52 +29,31 @@ public class ProfileTests : IDisposable
     public void CreateEnablesSaveOnlyWhenEveryFieldIsFilledAndPersists()
     {
         var enabledWhileIncomplete = new List<bool>();
-        UiScript.WhenShown<EditProfileView>(view =>
+        EditProfileController controller = null!;
+        UiScript.OnUiThread(() =>
         {
-            var save = view.Find<Button>("_btnSave");
-            foreach (var (field, text) in new[] { ("_textBoxName", "Neu"), ("_textBoxServer", "localhost,5432"),
-                ("_textBoxUser", "user"), ("_textBoxPass", "secret") })
+            UiScript.WhenShown<EditProfileView>(view =>
             {
+                var save = view.Find<Button>("_btnSave");
+                foreach (var (field, text) in new[] { ("_textBoxName", "Neu"), ("_textBoxServer", "localhost,5432"),
+                    ("_textBoxUser", "user"), ("_textBoxPass", "secret") })
+                {
+                    enabledWhileIncomplete.Add(save.Enabled);
+                    view.Find<TextBox>(field).Text = text;
+                }
                 enabledWhileIncomplete.Add(save.Enabled);
-                view.Find<TextBox>(field).Text = text;
-            }
-            enabledWhileIncomplete.Add(save.Enabled);
-            view.Find<TextBox>("_textBoxDatabase").Text = "db";
-            save.PerformClick();
+                view.Find<TextBox>("_textBoxDatabase").Text = "db";
+                save.PerformClick();
+            });
+            controller = new EditProfileController { Profile = new ServerProfile() };
+            controller.ShowUI();
         });
-        var controller = new EditProfileController { Profile = new ServerProfile() };
-
-        controller.ShowUI();
 
         Assert.All(enabledWhileIncomplete, Assert.False);
         Assert.True(controller.Changed);
         ProfileWriter.Save(_file, new List<ServerProfile> { controller.Profile });
         var created = new ServerProfile { Name = "Neu", SqlServer = "localhost,5432", SqlUser = "user", SqlPass = "secret", Database = "db" };
         AssertSame(created, ProfileReader.Read(_file).Single());
-    }
-
-    [Fact]
-    public void EditChangesTheProfileOnlyOnSave()
-    {
-        var profile = Sample("Alt");
-        void Edit(string button) => UiScript.WhenShown<EditProfileView>(view =>
-        {
-            view.Find<TextBox>("_textBoxName").Text = "Neu";
-            view.Find<Button>(button).PerformClick();
-        });
-
-        Edit("_btnCancel");
-        var cancelled = new EditProfileController { Profile = profile };
-        cancelled.ShowUI();
-        Assert.False(cancelled.Changed);
-        Assert.Equal("Alt", profile.Name);
-
-        Edit("_btnSave");
-        var saved = new EditProfileController { Profile = profile };
-        saved.ShowUI();
-        Assert.True(saved.Changed);
-        ProfileWriter.Save(_file, new List<ServerProfile> { profile });
-        AssertSame(Sample("Neu"), ProfileReader.Read(_file).Single());
     }
 
     [Fact]

@@ -1,3 +1,6 @@
+using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
+
 namespace BackendLauncher.Tests;
 
 /// <summary>
@@ -5,6 +8,47 @@ namespace BackendLauncher.Tests;
 /// </summary>
 internal static class UiScript
 {
+    private static readonly BlockingCollection<Action> Work = new();
+
+    /// <summary>
+    /// One thread with no synchronization context shows every window of the tests, as
+    /// Program.Main shows the program's: Mono's Windows Forms hands what is posted to a window
+    /// (an await, the online profiles) to the thread that created the first control.
+    /// </summary>
+    static UiScript()
+    {
+        var thread = new Thread(() =>
+        {
+            foreach (var work in Work.GetConsumingEnumerable())
+                work();
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+    }
+
+    /// <summary>
+    /// Runs the action on the windows' thread and rethrows what it threw.
+    /// </summary>
+    public static void OnUiThread(Action action)
+    {
+        ExceptionDispatchInfo? failure = null;
+        using var done = new ManualResetEventSlim();
+        Work.Add(() =>
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                failure = ExceptionDispatchInfo.Capture(e);
+            }
+            done.Set();
+        });
+        done.Wait();
+        failure?.Throw();
+    }
+
     public static void WhenShown<TForm>(Action<TForm> action) where TForm : Form
     {
         var timer = new System.Windows.Forms.Timer { Interval = 100 };
