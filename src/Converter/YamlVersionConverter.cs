@@ -21,11 +21,11 @@ internal class YamlVersionConverter : IYamlTypeConverter
 
     public object? ReadYaml(IParser parser, Type type, ObjectDeserializer deserializer)
     {
-        // Consumes a single scalar like "1.2.3"; an invalid version string makes the Version
-        // constructor throw.
+        // Consumes a single scalar like "1.2.3"; an empty or null scalar gives null, another
+        // invalid version string makes the Version constructor throw.
         if (parser.TryConsume(out Scalar scalar))
         {
-            return new Version(scalar.Value);
+            return scalar.Value is "" or "~" or "null" or "Null" or "NULL" ? null : new Version(scalar.Value);
         }
         // Non-scalar nodes are not consumed and produce null.
         return null;
@@ -33,8 +33,7 @@ internal class YamlVersionConverter : IYamlTypeConverter
 
     public void WriteYaml(IEmitter emitter, object? value, Type type, ObjectSerializer serializer)
     {
-        // A null Version is written as an empty scalar, which ReadYaml would then reject when
-        // parsed.
+        // A null Version is written as an empty scalar, which ReadYaml reads back as null.
         emitter.Emit(new Scalar(value?.ToString() ?? string.Empty));
     }
 }
