@@ -15,7 +15,7 @@ namespace BackendLauncher.Services
     {
         /// <summary>
         /// This starts as a default instance, so the package server values have fallbacks when no
-        /// settings file exists.
+        /// settings file exists; an empty one gives a default instance too.
         /// </summary>
         private static Settings _settings = new Settings();
 
@@ -132,7 +132,7 @@ namespace BackendLauncher.Services
                     .WithNamingConvention(HyphenatedNamingConvention.Instance)
                     .IgnoreUnmatchedProperties()
                     .Build()
-                    .Deserialize<Settings>(reader);
+                    .Deserialize<Settings>(reader) ?? new Settings();
             }
         }
     }

@@ -34,6 +34,20 @@ public class ProgramTests
     [Fact]
     public void AppSettingsNextToTheExeSetThePackageServer()
     {
+        var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "appsettings.yml");
+        var settings = File.ReadAllText(file);
+        try
+        {
+            File.WriteAllText(file, "# keine Einstellungen\n");
+            AppSettings.Load();
+            Assert.Equal("http://localhost:8010/", AppSettings.PackageServerUrl);
+            Assert.Null(AppSettings.PackageServerKey);
+        }
+        finally
+        {
+            File.WriteAllText(file, settings);
+        }
+
         AppSettings.Load();
 
         Assert.Equal("http://127.0.0.1:8010/", AppSettings.PackageServerUrl);
