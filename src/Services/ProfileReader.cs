@@ -29,7 +29,8 @@ internal class ProfileReader
             .IgnoreUnmatchedProperties()
             .Build();
         using StreamReader reader = File.OpenText(path);
-        return deserializer.Deserialize<List<ServerProfile>>(reader);
+        // A file with no YAML document, empty or comments only, holds no profiles.
+        return deserializer.Deserialize<List<ServerProfile>>(reader) ?? new List<ServerProfile>();
     }
 
     /// <summary>

@@ -96,6 +96,10 @@ public class MainViewTests : IDisposable
                 await UiScript.Until(() => Names(list, 1).Length == 3);
                 Assert.Equal(new[] { name, "Online Demo", "Online Altbestand" }, Names(list, 1));
             }
+            File.WriteAllText(Path.Combine(_folder, "system.yml"), "# leer\n");
+            KeyUp(view, Keys.F5);
+            await UiScript.Until(() => Names(list, 1).Length == 2);
+            Assert.Equal(new[] { "Online Demo", "Online Altbestand" }, Names(list, 1));
         });
     }
 
