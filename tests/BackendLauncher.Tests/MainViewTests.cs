@@ -104,6 +104,42 @@ public class MainViewTests : IDisposable
     }
 
     [Fact]
+    public void StartStopsWithOneErrorWhenThePackageCannotBeInstalled()
+    {
+        Write("system.yml", "Datei Eins");
+        const string package = "backend-6.18.0.zip";
+        var install = new PackageInstallController(package);
+        var download = new PackageDownloadController(package);
+        if (Directory.Exists(install.TargetDirectory))
+            Directory.Delete(install.TargetDirectory, true);
+        File.WriteAllText(download.LocalPackageFile, "kein Zip");
+        using var dataHome = new TempDataHome();
+        var errors = 0;
+        try
+        {
+            RunMainWindow(async (view, list) =>
+            {
+                list.Items[0].Selected = true;
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(form => form != view && form.Visible)
+                    .ToList().ForEach(form => { errors++; form.Close(); });
+                timer.Start();
+                view.Find<Button>("_buttonStart").PerformClick();
+                await UiScript.Until(() => !view.Busy);
+                await Task.Delay(500);
+                timer.Dispose();
+            });
+        }
+        finally
+        {
+            File.Delete(download.LocalPackageFile);
+        }
+
+        Assert.Equal(1, errors);
+        Assert.Empty(Directory.GetFiles(dataHome.Folder, "App.config", SearchOption.AllDirectories));
+    }
+
+    [Fact]
     public void EditSavesTheNameEveryTimeAndCancelKeepsIt()
     {
         Write("profiles.yml", "Mein Profil");
