@@ -177,6 +177,10 @@ namespace BackendLauncher.Controller
 			try
 			{
 				var info = await GetServerInfoAsync(profile);
+				if (info is null)
+				{
+					return;
+				}
 
 				if (!info.IsPackageAvailable)
 				{
@@ -304,7 +308,7 @@ namespace BackendLauncher.Controller
 			}
 		}
 
-		private async Task<ServerInfo> GetServerInfoAsync(ServerProfile profile)
+		private async Task<ServerInfo?> GetServerInfoAsync(ServerProfile profile)
 		{
 			try
 			{
@@ -314,7 +318,7 @@ namespace BackendLauncher.Controller
 			catch (Exception ex)
 			{
 				ShowErrorPopup("Fehler beim Abruf der Serverinformationen.", ex);
-				return new ServerInfo();
+				return null;
 			}
 		}
 	}
