@@ -85,9 +85,8 @@ namespace BackendLauncher.Views
 
             using (SolidBrush brush = new SolidBrush(e.State.HasFlag(DrawItemState.Selected) ? SystemColors.HighlightText : _comboBoxIcon.ForeColor))
             {
-                // The text starts at half the image width, leaving room for the icon drawn at half
-                // size.
-                e.Graphics.DrawString(text, _comboBoxIcon.Font, brush, x + image.Width / 2, y);
+                // The text starts 4 pixels past the icon, which is drawn at half size from x + 4.
+                e.Graphics.DrawString(text, _comboBoxIcon.Font, brush, x + 8 + image.Width / 2, y);
                 e.Graphics.DrawImage(image, x + 4, y, image.Width / 2, image.Height / 2);
             }
         }
