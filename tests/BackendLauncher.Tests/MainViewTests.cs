@@ -126,7 +126,6 @@ public class MainViewTests : IDisposable
                 timer.Start();
                 view.Find<Button>("_buttonStart").PerformClick();
                 await UiScript.Until(() => !view.Busy);
-                await Task.Delay(500);
                 timer.Dispose();
             });
         }
