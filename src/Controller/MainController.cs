@@ -283,9 +283,9 @@ namespace BackendLauncher.Controller
 				}
 				return true;
 			}
-			catch (Exception dex)
+			catch (Exception ex)
 			{
-				ShowErrorPopup("Fehler beim Installieren des Paketes.", dex);
+				ShowErrorPopup("Fehler beim Installieren des Paketes.", ex);
 				return false;
 			}
 		}
@@ -301,9 +301,9 @@ namespace BackendLauncher.Controller
 				}
 				return true;
 			}
-			catch (Exception dex)
+			catch (Exception ex)
 			{
-				ShowErrorPopup($"Fehler beim Herunterladen des Paketes '{packageName}'.", dex);
+				ShowErrorPopup($"Fehler beim Herunterladen des Paketes '{packageName}'.", ex);
 				return false;
 			}
 		}
