@@ -16,8 +16,8 @@ namespace BackendLauncher.Controller
 	internal class MainController : IController
 	{
 		private readonly MainView _view;
-		private readonly string _userProfilesFile = Path.Combine(AppSettings.UserProfilesPath);
-		private readonly string _systemProfilesFile = Path.Combine(AppSettings.SystemProfilesPath);
+		private readonly string _userProfilesFile = AppSettings.UserProfilesPath;
+		private readonly string _systemProfilesFile = AppSettings.SystemProfilesPath;
 
 		private readonly RelayCommand _refreshListCommand;
 		private readonly RelayCommand _createProfileCommand;
@@ -206,7 +206,7 @@ namespace BackendLauncher.Controller
 			}
 			catch (Exception ex)
 			{
-				ShowErrorPopup($"Fehler beim Starten des Profils.", ex);
+				ShowErrorPopup("Fehler beim Starten des Profils.", ex);
 			}
 			finally
 			{
@@ -533,7 +533,7 @@ namespace BackendLauncher.Controller
 			var beVersion = await _fileServerContext.GetBackendVersionAsync(dbVersion);
 			var packageName = await _fileServerContext.GetBackendPackageNameAsync(dbVersion);
 
-			var info = new ServerInfo
+			return new ServerInfo
 			{
 				IID = iid,
 				Mandant = mandant,
@@ -541,8 +541,6 @@ namespace BackendLauncher.Controller
 				BackendVersion = beVersion,
 				BackendPackage = packageName,
 			};
-
-			return info;
 		}
 	}
 
