@@ -148,7 +148,7 @@ namespace BackendLauncher.Views
             {
                 // Group index 0 is the user group and 1 is the system group. This order must match
                 // the order of the groups added in the designer.
-                Group = _listviewProfiles!.Groups[groupIndex],
+                Group = _listviewProfiles.Groups[groupIndex],
                 ImageKey = profile.Icon,
                 Tag = profile
             };
@@ -267,7 +267,7 @@ namespace BackendLauncher.Views
             // KeyPreview is on, so F5 reaches the form even while a child control has focus.
             if (e.KeyCode == Keys.F5 && RefreshListCommand != null)
             {
-                RefreshListCommand!.Execute(null);
+                RefreshListCommand.Execute(null);
                 e.Handled = true;
                 e.SuppressKeyPress = true;
             }
